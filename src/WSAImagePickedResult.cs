@@ -1,0 +1,7 @@
+using System.Security.Cryptography;
+using SA.WindowsStore.Payment;
+
+public class WSAImagePickedResult {
+	public WSAImagePickedResult () {
+	}
+}
