@@ -18,7 +18,8 @@ public class WP8RateUsPopUp : WP8PopupBase {
 
 
 	public void OnOkDel() {
-
+		OnComplete(WP8DialogResult.RATED);
+		Destroy(gameObject);
 	}
 	
 	/// <summary>

@@ -63,6 +63,7 @@ public class car : MonoBehaviour  {
  	}
 	
 	void Awake() {
+		run();
 	}
 	
 	void run() {

@@ -17,7 +17,7 @@ public class others_manager : MonoBehaviour {
         GoogleAnalytics.Client.CreateHit(GoogleAnalyticsHitType.EVENT);
         GoogleAnalytics.Client.SendEventHit("others", "link", "rateLink", -1, false);
 
-        PlayerPrefs.SetInt("banner_rate", 1);
+        PlayerPrefs.SetInt("wasRate", 1);
         Application.OpenURL("market://details?id=" + appLink_android);
     }
 

@@ -1,0 +1,1 @@
+public enum gameEn { ready, play, result, shop }

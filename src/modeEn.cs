@@ -1,0 +1,1 @@
+public enum modeEn { basic, vs }
