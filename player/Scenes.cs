@@ -232,7 +232,9 @@ public static partial class Player {
 		Btn("connect", ready, services.connect);
 		Btn("developer", ready, others.linkToDeveloperPage);
 		Btn("facebook", ready, others.linkToFacebookPage);
-		Btn("link", ready).gameObject.AddComponent<bt_link>().url = "https://example.com/more-games";
+		var link = Btn("link", ready).gameObject.AddComponent<bt_link>();
+		link.url = "https://example.com/more-games";
+		link.GetComponent<Button>().onClick.AddListener(link.urlOpen);
 		Btn("testCoin", ready, u.testCoin);
 		Btn("reset", ready, u.resetPlayerPref);
 		device.ar_ios_object = new[] { Go("gameCenter", ready) };

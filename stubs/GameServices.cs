@@ -1,6 +1,7 @@
 // Stand-in for the game services (UM_GameServiceManager, GooglePlayConnection, ISN_Result): the
-// sign-in succeeds at once unless the host has the player refuse it; achievements, scores and the
-// leaderboard and achievement views are printed and kept. No server.
+// sign-in succeeds at once unless the host has the player refuse it, and its result and
+// player-connected events come in the next frame, as a service answers; achievements, scores and
+// the leaderboard and achievement views are printed and kept. No server.
 using System;
 
 public enum UM_ConnectionState { UNDEFINED, CONNECTING, CONNECTED, DISCONNECTED }
@@ -30,8 +31,11 @@ public class UM_GameServiceManager : SA.Pattern.Singleton<UM_GameServiceManager>
 	public void Connect() {
 		ConnectionSate = refuseSignIn ? UM_ConnectionState.DISCONNECTED : UM_ConnectionState.CONNECTED;
 		StandIn.Say(IsConnected ? "[game services] signed in" : "[game services] sign-in refused");
-		GooglePlayConnection.Answer(IsConnected);
-		if (IsConnected) OnPlayerConnected();
+		bool success = IsConnected;
+		UnityEngine.Host.later.Add(() => {
+			GooglePlayConnection.Answer(success);
+			if (success) OnPlayerConnected();
+		});
 	}
 
 	public void UnlockAchievement(string id) => StandIn.Say("[game services] achievement " + id);

@@ -14,6 +14,7 @@ namespace UnityEngine {
 		public static int frame, errors;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> doomed = new List<Object>();
+		internal static List<Action> later = new List<Action>();
 		internal static List<Coroutine> routines = new List<Coroutine>();
 		internal static List<(MonoBehaviour owner, string method, float at)> timers = new List<(MonoBehaviour, string, float)>();
 		internal static bool building;
@@ -63,21 +64,26 @@ namespace UnityEngine {
 		}
 
 		public static void Frame() {
-			foreach (var m in Scripts()) if (!m.started && Alive(m)) { m.started = true; Call(m, "Start"); }
+			foreach (var a in later.ToArray()) {
+				later.Remove(a);
+				Safe(a);
+			}
+			var live = Live<MonoBehaviour>().Where(m => m.awake && m.enabled).ToList();
+			foreach (var m in live) if (!m.started && Alive(m)) { m.started = true; Call(m, "Start"); }
 			while (steps * Time.fixedDeltaTime <= Time.time + 0.0001f) {
 				steps++;
-				Each("FixedUpdate");
+				Each(live, "FixedUpdate");
 				Step();
 			}
-			Each("Update");
+			Each(live, "Update");
 			Resume(false);
 			foreach (var t in timers.ToArray()) if (t.at <= Time.time + 0.0001f) {
 				timers.Remove(t);
 				if (t.owner) Call(t.owner, t.method);
 			}
-			Each("LateUpdate");
+			Each(live, "LateUpdate");
 			GUI.shown.Clear();
-			Each("OnGUI");
+			Each(live, "OnGUI");
 			GUI.clicked.Clear();
 			Resume(true);
 			foreach (var o in doomed.ToArray()) Remove(o);
@@ -89,11 +95,10 @@ namespace UnityEngine {
 		}
 
 		internal static IEnumerable<T> Live<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<T>());
-		static List<MonoBehaviour> Scripts() => Live<MonoBehaviour>().Where(m => m.awake && m.enabled).ToList();
 		static bool Alive(MonoBehaviour m) => m && m.enabled && m.gameObject.activeInHierarchy;
 
-		static void Each(string method) {
-			foreach (var m in Scripts()) if (m.started && Alive(m)) Call(m, method);
+		static void Each(List<MonoBehaviour> live, string method) {
+			foreach (var m in live) if (m.started && Alive(m)) Call(m, method);
 		}
 
 		internal static void Wake(MonoBehaviour m) {
