@@ -65,6 +65,8 @@ public class JobTests : Game {
 		Assert.True(Told("[game services] score 1 to floor"));
 		Assert.False(game.ar_floor[0].GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal("1F", GameObject.Find("best").GetComponent<Text>().text);
+		Do("wait 1");
+		Assert.False(GameObject.Find("ef_boom(Clone)"));
 		Assert.Contains("state=ready mode=basic floor=1 ", Do("tap retry"));
 	}
 
@@ -302,6 +304,14 @@ public class JobTests : Game {
 		Assert.True(decos[0].transform.position.y < f.transform.position.y);
 		Do("wait 2.1");
 		Assert.All(decos, d => Assert.False(d));
+		var now = game.ar_floor[1].GetComponent<floor>();
+		for (int i = 0; i < 4; i++) now.setDeco(i - 1.5f, 1.5f);
+		decos = now.ar_deco.ToArray();
+		now.damage();
+		Assert.Empty(now.ar_deco);
+		Do("wait 3.1");
+		Assert.Contains(decos, d => !d);
+		Assert.Contains(decos, d => d);
 
 		var trapFloor = (GameObject)UnityEngine.Object.Instantiate(G.ar_pfFloor.First(p => p.transform.FindChild("trap")), new Vector3(0, 60, 0), Quaternion.identity);
 		var tr = trapFloor.transform.FindChild("trap").GetComponent<trap>();

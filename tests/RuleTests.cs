@@ -22,6 +22,7 @@ public class RuleTests : Game {
 			int low = floor % 10 == 0 ? 6 + floor / 10 : floor % 5 == 0 ? 5 + floor / 10 : 2 + floor / 15;
 			Assert.InRange(game.goalNum, low, low + 2);
 			Assert.Equal(floor % 5 == 0 ? (theme + 1) % 3 : theme, game.conceptNum);
+			Assert.Equal(new[] { 10, 20, 30, 50 }.Count(a => a < floor), StandIn.told.Count(l => l.StartsWith("[game services] achievement")));
 			if (floor % 10 == 1 && floor > 11) {
 				string c = unlocks[floor / 10 - 1];
 				Assert.Equal(1, PlayerPrefs.GetInt("char" + c));
