@@ -1,5 +1,5 @@
 // Stand-in for GoogleAnalytics.Client: hits are printed and kept. No server.
-public enum GoogleAnalyticsHitType { EVENT, SCREENVIEW }
+public enum GoogleAnalyticsHitType { EVENT }
 
 public static class GoogleAnalytics {
 	public static GoogleAnalyticsClient Client => SA.Pattern.Singleton<GoogleAnalyticsClient>.Instance;

@@ -9,9 +9,7 @@ public class UM_InAppProduct {
 	public bool IsConsumable, IsPurchased;
 }
 
-public class UM_BillingConnectionResult {
-	public bool isSuccess = true;
-}
+public class UM_BillingConnectionResult { }
 
 public class UM_PurchaseResult {
 	public bool isSuccess;

@@ -4,7 +4,7 @@
 // the leaderboard and achievement views are printed and kept. No server.
 using System;
 
-public enum UM_ConnectionState { UNDEFINED, CONNECTING, CONNECTED, DISCONNECTED }
+public enum UM_ConnectionState { CONNECTED, DISCONNECTED }
 
 public class GooglePlayConnectionResult {
 	public bool IsSuccess;
