@@ -76,6 +76,6 @@ public static partial class Player {
 		});
 		return $"state={g.gameSt} mode={game._modeSt} floor={game.currentStage} goal={game.goalNum} flags=[{string.Join(" ", flags)}] " +
 			$"next={next.sample} cars={game.ar_car.Count(c => c)} side={g.camCenter.targetAngleY} coins={ui.tx_coin.text} " +
-			$"vs={vsText.text} best={PlayerPrefs.GetInt("bestScore")} shown=[{shown}]";
+			$"vs={g.ui.vsScore.GetComponent<Text>().text} best={PlayerPrefs.GetInt("bestScore")} shown=[{shown}]";
 	}
 }

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public static partial class Player {
 	static Transform prefabs;
 	static waitCar next;
-	static Text vsText;
 	static List<WP8PopupBase> popups = new List<WP8PopupBase>();
 
 	public static void Register() {
@@ -196,8 +195,7 @@ public static partial class Player {
 			make.waitCar = next;
 			lane.onClick.AddListener(make.OnBtClick);
 		}
-		vsText = Txt("vsScore", g.ui_play);
-		u.vsScore = vsText.gameObject;
+		u.vsScore = Txt("vsScore", g.ui_play).gameObject;
 		g.ui_result = Go("ui_result", g.mm_main.gameObject, active: false);
 		var best = Txt("best", g.ui_result);
 		best.gameObject.AddComponent<textBestScore>().leaderBoardId = "floor";
