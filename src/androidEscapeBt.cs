@@ -27,10 +27,10 @@ public class androidEscapeBt : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Every enabled instance reacts to Escape, not just the focused one.
+		/// Only the focused instance reacts to Escape; with none focused, every enabled one does.
 		/// </summary>
 		void Update(){
-				if (Input.GetKeyDown(KeyCode.Escape)) {
+				if (Input.GetKeyDown(KeyCode.Escape) && (focus == null || focus == gameObject)) {
 						bt_target.onClick.Invoke();
 
 				}

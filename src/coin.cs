@@ -3,6 +3,7 @@ using System.Collections;
 
 public class coin : MonoBehaviour  {
 	public AudioSource as_coin;
+	bool eaten;
 	
 	void Start() {
 		eat ();
@@ -21,6 +22,8 @@ public class coin : MonoBehaviour  {
 	
 	
 	public void eat() {
+		if (eaten) return;
+		eaten = true;
 		ui.coin ++;
 		as_coin.Play();
 		// Floats up 2 units over 0.6 s, then iTween calls del to destroy the coin.

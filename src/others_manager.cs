@@ -32,7 +32,7 @@ public class others_manager : MonoBehaviour {
         GoogleAnalytics.Client.SendEventHit("others", "link", "infoFaceBook", -1, false);
 
         // 설치여부 확인 후 이동
-        if ( checkPackageAppIsPresent("com.facebook.katana") )
+        if ( Application.platform == RuntimePlatform.Android && checkPackageAppIsPresent("com.facebook.katana") )
         {
             Application.OpenURL("fb://page/" + facebookPageNum);
         }

@@ -26,7 +26,7 @@ public class share_manager : MonoBehaviour {
         string shareText = "#Space Showtime /\niOS - " + shareLink_ios + "\nAndroid - " + shareLink_android + "\n" + shareLastString;
         string destination = Path.Combine(Application.persistentDataPath, "screenshot.png");
 
-        if (!Application.isEditor)
+        if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
             AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
@@ -39,7 +39,7 @@ public class share_manager : MonoBehaviour {
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + shareText);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
 
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

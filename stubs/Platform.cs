@@ -10,6 +10,7 @@ using System.Text;
 namespace UnityEngine {
 	public enum KeyCode { Escape }
 	public enum SystemLanguage { English, Korean }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	public class HideInInspector : Attribute { }
@@ -48,7 +49,7 @@ namespace UnityEngine {
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-player");
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static bool quitting;
-		public static bool isEditor => false;
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static void OpenURL(string url) => Debug.Log("[OpenURL] " + url);
 		public static void Quit() { quitting = true; Debug.Log("[Quit]"); }
 

@@ -106,6 +106,9 @@ public class JobTests : Game {
 	[Fact]
 	public void Escape_outside_play_opens_the_quit_popup_and_closes_it_and_quit_quits() {
 		Assert.Contains("pop_quit", Do("key escape"));
+		var s = Do("tap inApp", "key escape");
+		Assert.Contains("pop_quit", s);
+		Assert.DoesNotContain("pop_inApp", s);
 		Assert.DoesNotContain("pop_quit", Do("key escape"));
 		Do("key escape", "tap quit");
 		Assert.True(Application.quitting);
@@ -209,6 +212,9 @@ public class JobTests : Game {
 		var png = File.ReadAllBytes(Path.Combine(data, "screenshot.png"));
 		Assert.Equal(1080, BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)));
 		Assert.Contains("com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent)", Printed);
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Do("tap share", "wait 0.1");
+		Assert.Single(Printed.Split('\n'), l => l.EndsWith("startActivity(android.content.Intent)"));
 		Do("tap retry", "tap rec");
 		Assert.True(Everyplay.IsRecording() && GameObject.Find("recOn"));
 		Do("tap rec", "tap shareVideo");
@@ -228,6 +234,9 @@ public class JobTests : Game {
 		Assert.Contains("[OpenURL] " + om.devLink_android, Printed);
 		Assert.Contains("getInstalledPackages(0)", Printed);
 		Assert.Contains("[OpenURL] https://www.facebook.com/" + om.facebookPageNum, Printed);
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Do("tap facebook");
+		Assert.Single(Printed.Split('\n'), l => l.EndsWith("getInstalledPackages(0)"));
 	}
 
 	[Fact]
