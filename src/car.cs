@@ -31,13 +31,10 @@ public class car : MonoBehaviour  {
 		// Setting true zeroes drag so the car keeps its crash momentum; setting false leaves drag
 		// as it is.
 		set { 
-			const bool on = true;
 			_bl_physic = value;
-			switch(value) {
-			case on : 
+			if(value) {
 				rigidBody.drag = 0f;
 				rigidBody.angularDrag = 0f;
-				break;
 			}
 		} 
 	}
