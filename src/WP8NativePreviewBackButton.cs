@@ -16,11 +16,11 @@ public class WP8NativePreviewBackButton : WPNFeaturePreview  {
 	
 	
 	private void OnGUI() {
-		float b_wdth = 120f;
+		float buttonWidth = 120f;
 		// A 120 px square base gives x = width - 144 (24 px from the right edge), y = 24 and
 		// height 48.
-		float xButton = (float) Screen.width  - (b_wdth * 1.2f);
-		float yButton = b_wdth * 0.2f;
+		float xButton = Screen.width  - (buttonWidth * 1.2f);
+		float yButton = buttonWidth * 0.2f;
 		
 		
 		
@@ -29,7 +29,7 @@ public class WP8NativePreviewBackButton : WPNFeaturePreview  {
 			Color oldGUI = GUI.color;
 			GUI.color = Color.green;
 			
-			if(GUI.Button( new Rect(xButton,yButton,b_wdth, b_wdth * 0.4f), "Back")) {
+			if(GUI.Button( new Rect(xButton,yButton,buttonWidth, buttonWidth * 0.4f), "Back")) {
 				SceneManager.LoadScene(initalSceneName);
 			}
 			GUI.color = oldGUI;

@@ -51,7 +51,7 @@ public class gameService_manager : MonoBehaviour {
 
     public void submitScore(string leaderBoardId, int score)
     {
-        UM_GameServiceManager.Instance.SubmitScore( leaderBoardId, (long)score);
+        UM_GameServiceManager.Instance.SubmitScore( leaderBoardId, score);
     }
 
     public void onPlayerConnect(ISN_Result result){
