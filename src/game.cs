@@ -346,7 +346,6 @@ public partial class game : MonoBehaviour {
 			ar_gline = new List<GameObject>();
 		}
 
-		int goalNum2 = goalNum;
 		for (int i = 0; i < ar_flag.Count; i++) {
 			if (ar_flag [i] != null) {
 				Destroy (ar_flag [i]);
@@ -362,10 +361,10 @@ public partial class game : MonoBehaviour {
 		
 		while(bl){
 			
-			if(goalNum2 > checkNum){
+			if(goalNum > checkNum){
 				int getRandom = Random.Range(1,maxFlagNum + 1);
                 
-				if(goalNum2 - checkNum >= getRandom){
+				if(goalNum - checkNum >= getRandom){
 					bool bl2 = true;
 					// Retries random cells until a free one turns up; the 16 cells suffice only
 					// while the flag count stays at or below 16.
@@ -394,7 +393,7 @@ public partial class game : MonoBehaviour {
 							checkNum += getRandom;
 							ar_position[positionNumX,positionNumZ] = 1;
 							
-							if(goalNum2 <= checkNum){
+							if(goalNum <= checkNum){
 								bl = false;
 							}
 							
@@ -703,9 +702,8 @@ public partial class game : MonoBehaviour {
 		for (int i=0; i<ar_pfFloor.Length; i++) {
 			GameObject tempGujo = ar_pfFloor[i];
 			int ranNum = Random.Range(0,ar_pfFloor.Length);
-			GameObject tempGujo2 = ar_pfFloor[ranNum];
 			if( ranNum != i){
-				ar_pfFloor[i] = tempGujo2;
+				ar_pfFloor[i] = ar_pfFloor[ranNum];
 				ar_pfFloor[ranNum] = tempGujo;
 			}
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class notification_manager : MonoBehaviour {
 	
 	public static void setNotification( string title , string message , int timer){
-        int id = UM_NotificationController.Instance.ScheduleLocalNotification(title, message, timer);
+        UM_NotificationController.Instance.ScheduleLocalNotification(title, message, timer);
     }
 
     public static void cancelAllNotifination()

@@ -100,8 +100,8 @@ public class ui : MonoBehaviour {
     public void pushNotice()
     {
         UM_NotificationController.instance.CancelAllLocalNotifications();
-        int id1 = UM_NotificationController.instance.ScheduleLocalNotification("Cross or Crash", GetComponent<localizer>().sample, 345600);
-        int id2 = UM_NotificationController.instance.ScheduleLocalNotification("Cross or Crash", GetComponent<localizer>().sample, 345600 * 2);
+        UM_NotificationController.instance.ScheduleLocalNotification("Cross or Crash", GetComponent<localizer>().sample, 345600);
+        UM_NotificationController.instance.ScheduleLocalNotification("Cross or Crash", GetComponent<localizer>().sample, 345600 * 2);
     }
 
     public void startShopDrag()
