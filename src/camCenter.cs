@@ -13,8 +13,7 @@ public class camCenter : MonoBehaviour  {
 	void Awake() {
 		targetAngleY = 0;
 		currentAngleY = 0;
-		// Listens for the theme change, despite the handler's name.
-		game.OnConceptChage += HandleOnStartNewGame;
+		game.OnConceptChage += HandleOnConceptChage;
 
 	}
 
@@ -22,7 +21,7 @@ public class camCenter : MonoBehaviour  {
 
 
 
-	void HandleOnStartNewGame () {
+	void HandleOnConceptChage () {
 
 		// game.conceptNum indexes both backGroundColor and ar_particle, so each needs one entry
 		// per theme.
