@@ -353,22 +353,22 @@ public partial class game : MonoBehaviour {
 		}
 		ar_flag = new List<GameObject>();
 
-		bool bl = true;
+		bool bl_placing = true;
 		int checkNum = 0;
 		// Marks taken cells so two flags never share a spot. Only indices 0-3 are used, giving
 		// offsets -2 to 1 from origin.
 		int[,] ar_position = new int[5, 5];
 		
-		while(bl){
+		while(bl_placing){
 			
 			if(goalNum > checkNum){
 				int getRandom = Random.Range(1,maxFlagNum + 1);
                 
 				if(goalNum - checkNum >= getRandom){
-					bool bl2 = true;
+					bool bl_seekingCell = true;
 					// Retries random cells until a free one turns up; the 16 cells suffice only
 					// while the flag count stays at or below 16.
-					while(bl2){
+					while(bl_seekingCell){
 						int positionNumX = Random.Range(0,4);
 						int positionNumZ = Random.Range(0,4);
                     
@@ -394,15 +394,15 @@ public partial class game : MonoBehaviour {
 							ar_position[positionNumX,positionNumZ] = 1;
 							
 							if(goalNum <= checkNum){
-								bl = false;
+								bl_placing = false;
 							}
 							
-							bl2 = false;
+							bl_seekingCell = false;
 						}
 					}
 				}
 			}else{
-				bl = false;
+				bl_placing = false;
 			}
 		}
 		
@@ -525,10 +525,10 @@ public partial class game : MonoBehaviour {
         Vector3 tPosition = Vector3.zero;
         Quaternion tRotation = Quaternion.identity;
 
-        float stpDs = startDistance;
+        float launchDistance = startDistance;
 
         if(posNum >= 5){
-            stpDs = -startDistance;
+            launchDistance = -startDistance;
         }
 
         // turnSt rotates the launch side by 90 degrees each step, matching the camera angle set in
@@ -536,19 +536,19 @@ public partial class game : MonoBehaviour {
         switch (turnSt % 4) {
             
             case 0:
-                tPosition = new Vector3(positionNumX, 0, -stpDs) + origin;
+                tPosition = new Vector3(positionNumX, 0, -launchDistance) + origin;
                 tRotation.eulerAngles = new Vector3(0, 0, 0);
                 break;
             case 1:
-                tPosition = new Vector3(-stpDs, 0, -positionNumX) + origin;
+                tPosition = new Vector3(-launchDistance, 0, -positionNumX) + origin;
                 tRotation.eulerAngles = new Vector3(0, 90, 0);
                 break;
             case 2:
-                tPosition = new Vector3(-positionNumX, 0, stpDs) + origin;
+                tPosition = new Vector3(-positionNumX, 0, launchDistance) + origin;
                 tRotation.eulerAngles = new Vector3(0, 180, 0);
                 break;
             case 3:
-                tPosition = new Vector3(stpDs, 0, positionNumX) + origin;
+                tPosition = new Vector3(launchDistance, 0, positionNumX) + origin;
                 tRotation.eulerAngles = new Vector3(0, 270, 0);
                 break;      
         }
@@ -586,18 +586,19 @@ public partial class game : MonoBehaviour {
 	}
 
 	private void HandleOnFlagChage(){
-		// A stage counts as done only when every flag is complete; with no flags bl stays true.
+		// A stage counts as done only when every flag is complete; with no flags bl_allComplete
+		// stays true.
 		currentFlagNum = 0;
-		bool bl = true;
-		foreach (GameObject gl in ar_flag)
+		bool bl_allComplete = true;
+		foreach (GameObject flagObj in ar_flag)
 		{
-			if(gl.GetComponent<flagg>().bl_complete == false){
-				bl = false;
+			if(flagObj.GetComponent<flagg>().bl_complete == false){
+				bl_allComplete = false;
 			}
-			currentFlagNum += gl.GetComponent<flagg>().num;
+			currentFlagNum += flagObj.GetComponent<flagg>().num;
 		}
 
-		if (bl) {
+		if (bl_allComplete) {
 			
 
 			if (modeSt == modeEn.basic) {
@@ -700,11 +701,11 @@ public partial class game : MonoBehaviour {
 		// Swaps each slot with a random one to shuffle the floor prefabs in place before choosing
 		// a start index.
 		for (int i=0; i<ar_pfFloor.Length; i++) {
-			GameObject tempGujo = ar_pfFloor[i];
+			GameObject tempFloor = ar_pfFloor[i];
 			int ranNum = Random.Range(0,ar_pfFloor.Length);
 			if( ranNum != i){
 				ar_pfFloor[i] = ar_pfFloor[ranNum];
-				ar_pfFloor[ranNum] = tempGujo;
+				ar_pfFloor[ranNum] = tempFloor;
 			}
 		}
 		conceptNum = Random.Range(0,ar_pfFloor.Length);
@@ -733,62 +734,62 @@ public partial class game : MonoBehaviour {
 
     public void checkBonus()
     {
-        string cha = "x";
-        int chb = 0;
+        string line = "x";
+        int tier = 0;
 
         // Stages 11, 21, ... 81 each unlock one character, a letter plus tier; nothing happens if
         // its "char" key already exists.
         if (currentStage == 11)
         {
-            cha = "b";
-            chb = 1;
+            line = "b";
+            tier = 1;
         }
         
         if (currentStage == 21)
         {
-            cha = "c";
-            chb = 1;
+            line = "c";
+            tier = 1;
         }
         
         if (currentStage == 31)
         {
-            cha = "a";
-            chb = 2;
+            line = "a";
+            tier = 2;
         }
 
         if (currentStage == 41)
         {
-            cha = "b";
-            chb = 2;
+            line = "b";
+            tier = 2;
         }
 
         if (currentStage == 51)
         {
-            cha = "c";
-            chb = 2;
+            line = "c";
+            tier = 2;
         }
 
         if (currentStage == 61)
         {
-            cha = "a";
-            chb = 3;
+            line = "a";
+            tier = 3;
         }
         
         if (currentStage == 71)
         {
-            cha = "b";
-            chb = 3;
+            line = "b";
+            tier = 3;
         }
 
         if (currentStage == 81)
         {
-            cha = "c";
-            chb = 3;
+            line = "c";
+            tier = 3;
         }
 
-        if (cha != "x" && !PlayerPrefs.HasKey("char" + cha + chb.ToString())) {
-            PlayerPrefs.SetInt("shopLinePick" + cha, chb);
-			ui.getCharTarget("char" + cha + chb.ToString());
+        if (line != "x" && !PlayerPrefs.HasKey("char" + line + tier.ToString())) {
+            PlayerPrefs.SetInt("shopLinePick" + line, tier);
+			ui.getCharTarget("char" + line + tier.ToString());
             cm.loadUseCar();
             ui.bl_getNewChar = true;
         }
