@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test a job of shared/jobs.md, through the player's scene (seed 1 unless said).
+// One short test for each thing the game does, through the player's scene (seed 1 unless said).
 public class JobTests : Game {
 	[Fact]
 	public void Start_loads_a_ready_floor_with_flags_theme_music_and_services() {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that the game's play rests on.
 public class RuleTests : Game {
 	static readonly string[] unlocks = { "b1", "c1", "a2", "b2", "c2", "a3", "b3", "c3" };
 
