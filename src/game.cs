@@ -520,8 +520,6 @@ public partial class game : MonoBehaviour {
             case 9: positionNumX = -2f; break;
         }
 
-        float rotationY = 0;
-
         Vector3 tPosition = Vector3.zero;
         Quaternion tRotation = Quaternion.identity;
 
